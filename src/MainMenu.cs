@@ -55,14 +55,14 @@ public class MainMenu : MonoBehaviour
 
     void Start()
     {
-        // Continue is shown only when no CurrentDay exists; with a save it is hidden.
+        // Continue is shown only when a CurrentDay is saved; without a save it is hidden.
         if (PlayerPrefs.HasKey("CurrentDay"))
         {
-            ContinueButton.SetActive(false);
+            ContinueButton.SetActive(true);
         }
         else
         {
-            ContinueButton.SetActive(true);
+            ContinueButton.SetActive(false);
         }
 
         UpdateGirlInfo(0);
