@@ -12,6 +12,7 @@ public static partial class Scenes
     public static void Build(Scene scene)
     {
         if (scene.name == "MainMenu") MainMenuScene();
+        if (scene.name == "Phone") PhoneScene();
     }
 
     static void MainMenuScene()
