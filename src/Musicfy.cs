@@ -384,6 +384,13 @@ public class Musicfy : MonoBehaviour
                     songLibrary.text = "Couch-Cast";
                     audio.Play();
                     CurrentPlaylist = "Couch-Cast";
+
+                    // The same objective for the Indonesian episodes, where episode 2 is index 6.
+                    if(PlayerPrefs.GetInt("CurrentDay", 1) == 2 && hasListened == false && PlayingSong == 6 && PlayerPrefs.GetString("SelectedGirl") == "Maya")
+                    {
+                        objectives.UpdateObjective("Couch-Cast");
+                        hasListened = true;
+                    }
                         
                     
                 }
