@@ -53,8 +53,73 @@ public static partial class Scenes
         notes.objText = Label("ObjectiveText", notes.Notification.gameObject);
         notes.Outro = Add<Animator>("Outro", root);
 
+        MessagesApp(controller.apps[1], prefabs, notes);
+        ContactsApp(controller.apps[0], prefabs, controller.apps[1]);
         MusicfyApp(controller.apps[5], notes);
         notes.qwiqqer = QwiqqerApp(controller.apps[6], prefabs);
+    }
+
+    static void MessagesApp(GameObject app, GameObject prefabs, Notes notes)
+    {
+        LoadChat list = app.AddComponent<LoadChat>();
+        GameObject user = list.UserMessage = Btn("UserMessage", prefabs).gameObject;
+        Picture("Avatar", user);
+        Label("Name", user);
+        Label("Status", user);
+        list.Parent = Obj("List", app).transform;
+
+        // On the root, which stays active, so a reply still comes after the app is closed.
+        Chatting chat = list.GetChatting = notes.gameObject.AddComponent<Chatting>();
+        chat.Objectives = notes;
+        chat.notification = notes.Audio;
+        chat.Dates = new[] { "13/02/2022", "14/02/2022", "15/02/2022", "16/02/2022", "17/02/2022" };
+        chat.Sender = Bubble("Sender", prefabs);
+        chat.You = Bubble("You", prefabs);
+        chat.Sender_Image = Obj("Sender_Image", prefabs);
+        Picture("Sender", Obj("Frame", Obj("Bubble", chat.Sender_Image)));
+        chat.Option = Btn("Option", prefabs).gameObject;
+        Add<TextMeshProUGUI>("Answer", chat.Option);
+        chat.Date = Obj("Date", prefabs);
+        Add<TextMeshProUGUI>("Date", chat.Date);
+
+        GameObject panel = chat.ChatPanel = Obj("ChatPanel", app, false);
+        list.Header = Picture("Header", panel).gameObject;
+        Label("Name", list.Header);
+        Label("Status", list.Header);
+        chat.isTyping = Label("IsTyping", panel);
+        chat.ChatParent = Obj("ChatParent", panel).transform;
+        chat.ChatParentBackground = Obj("ChatParentBackground", panel);
+        chat.ChatParent2 = Obj("ChatParent2", chat.ChatParentBackground).transform;
+        chat.OptionParent = Obj("OptionParent", panel).transform;
+        chat.BlockOption = Obj("BlockOption", panel);
+        Btn("Back", panel, () =>
+        {
+            chat.SaveChatData();
+            panel.SetActive(false);
+        });
+    }
+
+    /// <summary>A chat bubble template: child 0 the bubble, its child 0 the text.</summary>
+    static GameObject Bubble(string name, GameObject parent)
+    {
+        GameObject bubble = Obj(name, parent);
+        Add<TextMeshProUGUI>(name, Obj("Bubble", bubble));
+        return bubble;
+    }
+
+    static void ContactsApp(GameObject app, GameObject prefabs, GameObject messagesApp)
+    {
+        Contact contact = app.AddComponent<Contact>();
+        contact.textJSON = Resources.Load<TextAsset>("Contacts");
+        contact.GridContent = Obj("Grid", app);
+        GameObject details = contact.BigInformation = Obj("BigInformation", app);
+        contact.BigAvatar = Picture("BigAvatar", details);
+        contact.BigName = Label("BigName", details);
+        Btn("Send Message", details, contact.SendMessage);
+        contact.MessageApp = messagesApp;
+        GameObject card = contact.ScrollingContact = Btn("ScrollingContact", prefabs, () => details.SetActive(true)).gameObject;
+        Picture("Avatar", card);
+        Label("Name", card);
     }
 
     static void MusicfyApp(GameObject app, Notes notes)

@@ -70,7 +70,7 @@ public static class Program
             case "wait":
                 if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "Not a number of seconds: " + rest;
                 for (int frame = 0; frame < Math.Round(seconds * 10); frame++) Engine.Frame(0.1f);
-                return null;
+                break;
             default:
                 return "Unknown command: " + line + " (click LABEL, toggle LABEL on|off, slide LABEL VALUE, wait SECONDS)";
         }

@@ -13,6 +13,14 @@ public static partial class Scenes
     {
         if (scene.name == "MainMenu") MainMenuScene();
         if (scene.name == "Phone") PhoneScene();
+        if (scene.name == "Credits") CreditsScene();
+    }
+
+    static void CreditsScene()
+    {
+        GameObject root = Obj("Credits", null);
+        root.AddComponent<Credits>();
+        Label("CreditsText", root, "Five days on a phone\nThank you for playing!");
     }
 
     static void MainMenuScene()

@@ -259,8 +259,8 @@ public class Chatting : MonoBehaviour
     }
 
     /// <summary>
-    /// Lines are stored under Name_0, Name_1, and so on. The count goes under "TotalChatDay" plus
-    /// the day, while loading reads Name_Count.
+    /// Lines are stored under Name_0, Name_1, and so on, and their count under Name_Count, which
+    /// loading reads.
     /// </summary>
     public void SaveChatData()
     {
@@ -268,7 +268,7 @@ public class Chatting : MonoBehaviour
         {
             PlayerPrefs.SetInt(this.Name + "_" + i, ChatData[i]);
         }
-        PlayerPrefs.SetInt("TotalChatDay" + PlayerPrefs.GetInt("CurrentDay", 1), ChatData.Count);
+        PlayerPrefs.SetInt(this.Name + "_Count", ChatData.Count);
         ChatData.Clear();
     }
 

@@ -20,6 +20,7 @@ public abstract class Game
     {
         var output = new StringWriter();
         Program.Run(new StringReader(string.Join("\n", commands)), output);
+        Assert.DoesNotMatch("(?m)^(No |Unknown command|Not a number)", output.ToString());
         return output.ToString();
     }
 

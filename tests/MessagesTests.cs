@@ -1,0 +1,106 @@
+using System.Linq;
+using Xunit;
+
+public class MessagesTests : Game
+{
+    /// <summary>Continue, then Shelly's chat from its start through the given answers.</summary>
+    static string[] ChatWithShelly(params string[] answers) =>
+        new[] { "click Continue", "click Messages", "click Shelly", "wait 2" }.Concat(answers.SelectMany(answer => new[] { "click " + answer, "wait 2" })).ToArray();
+
+    [Fact]
+    public void TheListShowsOtherContactsAndOnlyTheChosenGirl()
+    {
+        Save(1, "Shelly", "Indonesia");
+        string list = Screen("click Continue", "click Messages", "click Ibu");
+        Assert.Contains("Name \"Ibu\"", list);
+        Assert.Contains("Status \"On a story\"", list);
+        Assert.DoesNotContain("Maya", list);
+        Assert.Contains("Header [sprite Mom]", list);
+    }
+
+    [Fact]
+    public void TheChosenGirlTypesThenRepliesWithTextOrImageAndOffersAnswers()
+    {
+        Save(1, "Shelly", "English");
+        Assert.Contains("IsTyping \"Typing...\"", Screen("click Continue", "click Messages", "click Shelly"));
+        string reply = Screen(ChatWithShelly());
+        Assert.Contains("Sender \"Hey, it's Shelly from the paper. Did you read my story?\"", reply);
+        Assert.Contains("Answer \"Not yet, sorry.\"", reply);
+        string image = Screen(ChatWithShelly("Not yet, sorry."));
+        Assert.Contains("You \"Not yet, sorry.\"", image);
+        Assert.Contains("Sender [sprite Shelly1]", image);
+        Assert.DoesNotContain("Answer \"Yes, it was great!\"", image);
+    }
+
+    [Fact]
+    public void TheChatIsSavedOnBackAndReplayedAfterContinue()
+    {
+        Save(1, "Shelly", "English");
+        Play(ChatWithShelly("Yes, it was great!").Append("click Back").ToArray());
+        string replay = Screen("click Continue", "click Messages", "click Shelly");
+        Assert.Contains("Sender \"Thank you! Look me up on Qwiqqer too.\"", replay);
+        Assert.Contains("You \"Yes, it was great!\"", replay);
+        Assert.Contains("Answer \"I will.\"", replay);
+    }
+
+    [Fact]
+    public void OtherContactsShowEveryDaySoFarWithDatesAndNoAnswers()
+    {
+        Save(3, "Maya", "English");
+        string history = Screen("click Continue", "click Messages", "click Mom");
+        Assert.Contains("Date \"13/02/2022\"", history);
+        Assert.Contains("Sender \"It will rain, take a jacket.\"", history);
+        Assert.Contains("You \"I will.\"", history);
+        Assert.DoesNotContain("16/02/2022", history);
+        Assert.DoesNotContain("Answer", history);
+    }
+
+    [Fact]
+    public void ContactsShowDetailsAndSendMessageOpensMessagesWhichHomeCloses()
+    {
+        Save(1, "Maya", "English");
+        string details = Screen("click Continue", "click Contacts", "click Maya");
+        Assert.Contains("BigName \"Maya\"", details);
+        Assert.Contains("Name \"Mom\"", details);
+        Assert.DoesNotContain("Shelly", details);
+        string messages = Screen("click Continue", "click Contacts", "click Maya", "click Send Message");
+        Assert.Contains("UserMessage(Clone)", messages);
+        Assert.DoesNotContain("BigName", messages);
+        Assert.DoesNotContain("UserMessage(Clone)", Screen("click Continue", "click Contacts", "click Maya", "click Send Message", "click Home"));
+    }
+
+    [Fact]
+    public void TheEndOfTheChatCompletesTheDayAndNextDayStartsTheNext()
+    {
+        Save(1, "Shelly", "English");
+        string[] chat = ChatWithShelly("Yes, it was great!", "I will.");
+        string done = Screen(chat.Append("click Notes").ToArray());
+        Assert.Contains("ObjectiveText \"Objective Complete +\"", done);
+        Assert.Contains("Next Day [button]", done);
+        Assert.DoesNotContain("Note \"", done);
+        Assert.Contains("Date \"Day 2 / <size=70%>14th February 2022\"", Screen(chat.Concat(new[] { "click Notes", "click Next Day", "wait 2" }).ToArray()));
+    }
+
+    [Fact]
+    public void OnDayFourAnObjectiveUpdateOpensTheQwiqqerTopic()
+    {
+        Save(4, "Shelly", "English");
+        string topic = Screen(ChatWithShelly("Send me photos.", "Come back soon.").Append("click Qwiqqer").ToArray());
+        Assert.Contains("Header \"Low Poly Mountain", topic);
+        Assert.Contains("TopicImage [sprite LowPolyMountain]", topic);
+        Assert.DoesNotContain("NothingToSearch", topic);
+    }
+
+    [Fact]
+    public void AfterDayFiveTheCreditsKeepOnlyTheLanguageAndReturnToTheMenu()
+    {
+        Save(5, "Shelly", "Indonesia");
+        string[] finish = ChatWithShelly("Ayo ketemu!", "Sampai jumpa di sana.").Concat(new[] { "click Notes", "click Next Day", "wait 2" }).ToArray();
+        string output = Play(finish.Append("wait 115").ToArray());
+        Assert.Contains("== Credits ==\n  CreditsText", output);
+        string menu = output.Substring(output.LastIndexOf("== "));
+        Assert.StartsWith("== MainMenu ==", menu);
+        Assert.Contains("Language [toggle on]", menu);
+        Assert.DoesNotContain("Continue", menu);
+    }
+}
