@@ -20,7 +20,7 @@ public abstract class Game
     {
         var output = new StringWriter();
         Program.Run(new StringReader(string.Join("\n", commands)), output);
-        Assert.DoesNotMatch("(?m)^(No |Unknown command|Not a number)", output.ToString());
+        Assert.DoesNotMatch("(?m)^(No (button|toggle|slider) |Unknown command|Not a number|\\w+Exception)", output.ToString());
         return output.ToString();
     }
 

@@ -85,7 +85,22 @@ namespace UnityEngine
         static void Call(MonoBehaviour behaviour, string message)
         {
             MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-            if (method != null) ((Action)method.CreateDelegate(typeof(Action), behaviour))();
+            if (method != null) Safely((Action)method.CreateDelegate(typeof(Action), behaviour));
+        }
+
+        /// <summary>As in Unity, a script's exception is logged to the console and the game goes on.</summary>
+        internal static bool Safely(Action call)
+        {
+            try
+            {
+                call();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine(exception.GetType().Name + ": " + exception.Message);
+                return false;
+            }
         }
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps)
@@ -97,7 +112,8 @@ namespace UnityEngine
 
         static void Step(Routine routine)
         {
-            if (!routine.Steps.MoveNext())
+            bool more = false;
+            if (!Safely(() => more = routine.Steps.MoveNext()) || !more)
             {
                 routines.Remove(routine);
                 return;
