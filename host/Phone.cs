@@ -57,6 +57,50 @@ public static partial class Scenes
         ContactsApp(controller.apps[0], prefabs, controller.apps[1]);
         MusicfyApp(controller.apps[5], notes);
         notes.qwiqqer = QwiqqerApp(controller.apps[6], prefabs);
+        CameraApp(controller.apps[3], controller.apps[4]);
+        GalleryApp(controller.apps[4]);
+        StickSwordApp(controller.apps[7], prefabs);
+    }
+
+    static void CameraApp(GameObject app, GameObject galleryApp)
+    {
+        Camera camera = app.AddComponent<Camera>();
+        GameObject feed = Obj("Feed", app);
+        camera.background = feed.AddComponent<RawImage>();
+        camera.fit = feed.AddComponent<AspectRatioFitter>();
+        camera.Transition = Picture("Transition", app, "Camera/Flash", false).gameObject;
+        camera.Gallery = galleryApp;
+        Btn("Capture", app, camera.Capture);
+        Add<Toggle>("Flip", app).onValueChanged.AddListener(camera.FlipCamera);
+        Btn("Photos", app, camera.OpenGallery);
+    }
+
+    static void GalleryApp(GameObject app)
+    {
+        Gallery gallery = app.AddComponent<Gallery>();
+        gallery.bigImage = Picture("BigImage", app);
+        gallery.text = Add<TextMeshProUGUI>("ImageName", app);
+        foreach (string image in new[] { "Beach", "Sunset" })
+        {
+            Picture(image, Btn(image, app, () => gallery.UpdateImage(image)).gameObject, "Gallery/" + image);
+        }
+    }
+
+    static void StickSwordApp(GameObject app, GameObject prefabs)
+    {
+        StickSword sword = app.AddComponent<StickSword>();
+        sword.Moves = new[] { "Idle", "Attack", "Shield" }.Select(move => Resources.Load<Sprite>("StickSword/" + move)).ToArray();
+        GameObject player = Obj("Player", app);
+        sword.Player = player.transform;
+        sword.Stickman_Up = Picture("StickmanUp", player, "StickSword/Idle", false);
+        sword.Stickman = Picture("Stickman", player, "StickSword/Idle");
+        sword.Stickman_Down = Picture("StickmanDown", player, "StickSword/Idle", false);
+        sword.Enemy = Obj("Enemies", app).transform;
+        sword.Enemies = Enumerable.Range(1, 3).Select(kind => Picture("Enemy" + kind, prefabs, "StickSword/Enemy" + kind).gameObject).ToArray();
+        Btn("Up", app, sword.Up);
+        Btn("Down", app, sword.Down);
+        Btn("Attack", app, () => sword.UpdateCharacterMoves(1));
+        Btn("Shield", app, () => sword.UpdateCharacterMoves(2));
     }
 
     static void MessagesApp(GameObject app, GameObject prefabs, Notes notes)
