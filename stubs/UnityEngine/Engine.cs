@@ -215,8 +215,6 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 localEulerAngles;
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
