@@ -5,8 +5,6 @@ public class DeviceAppsTests : Game
 {
     static readonly string[] OpenCamera = { "click Continue", "click Camera" };
 
-    static string[] With(string[] start, params string[] commands) => [.. start, .. commands];
-
     [Fact]
     public void TheCameraShowsTheBackFeedFlipsAndOpensTheGallery()
     {

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,5 +38,6 @@ public abstract class Game
         PlayerPrefs.SetString("Language", language);
     }
 
-    protected static string[] Lines(string screen) => screen.Split('\n').Select(line => line.Trim()).ToArray();
+    /// <summary>The commands that lead somewhere, then more.</summary>
+    protected static string[] With(string[] start, params string[] commands) => [.. start, .. commands];
 }

@@ -36,7 +36,7 @@ public class MessagesTests : Game
     public void TheChatIsSavedOnBackAndReplayedAfterContinue()
     {
         Save(1, "Shelly", "English");
-        Play(ChatWithShelly("Yes, it was great!").Append("click Back").ToArray());
+        Play(With(ChatWithShelly("Yes, it was great!"), "click Back"));
         string replay = Screen("click Continue", "click Messages", "click Shelly");
         Assert.Contains("Sender \"Thank you! Look me up on Qwiqqer too.\"", replay);
         Assert.Contains("You \"Yes, it was great!\"", replay);
@@ -74,18 +74,18 @@ public class MessagesTests : Game
     {
         Save(1, "Shelly", "English");
         string[] chat = ChatWithShelly("Yes, it was great!", "I will.");
-        string done = Screen(chat.Append("click Notes").ToArray());
+        string done = Screen(With(chat, "click Notes"));
         Assert.Contains("ObjectiveText \"Objective Complete +\"", done);
         Assert.Contains("Next Day [button]", done);
         Assert.DoesNotContain("Note \"", done);
-        Assert.Contains("Date \"Day 2 / <size=70%>14th February 2022\"", Screen(chat.Concat(new[] { "click Notes", "click Next Day", "wait 2" }).ToArray()));
+        Assert.Contains("Date \"Day 2 / <size=70%>14th February 2022\"", Screen(With(chat, "click Notes", "click Next Day", "wait 2")));
     }
 
     [Fact]
     public void OnDayFourAnObjectiveUpdateOpensTheQwiqqerTopic()
     {
         Save(4, "Shelly", "English");
-        string topic = Screen(ChatWithShelly("Send me photos.", "Come back soon.").Append("click Qwiqqer").ToArray());
+        string topic = Screen(With(ChatWithShelly("Send me photos.", "Come back soon."), "click Qwiqqer"));
         Assert.Contains("Header \"Low Poly Mountain", topic);
         Assert.Contains("TopicImage [sprite LowPolyMountain]", topic);
         Assert.DoesNotContain("NothingToSearch", topic);
@@ -95,8 +95,8 @@ public class MessagesTests : Game
     public void AfterDayFiveTheCreditsKeepOnlyTheLanguageAndReturnToTheMenu()
     {
         Save(5, "Shelly", "Indonesia");
-        string[] finish = ChatWithShelly("Ayo ketemu!", "Sampai jumpa di sana.").Concat(new[] { "click Notes", "click Next Day", "wait 2" }).ToArray();
-        string output = Play(finish.Append("wait 115").ToArray());
+        string[] finish = With(ChatWithShelly("Ayo ketemu!", "Sampai jumpa di sana."), "click Notes", "click Next Day", "wait 2");
+        string output = Play(With(finish, "wait 115"));
         Assert.Contains("== Credits ==\n  CreditsText", output);
         string menu = output.Substring(output.LastIndexOf("== "));
         Assert.StartsWith("== MainMenu ==", menu);

@@ -8,16 +8,16 @@ public class MusicfyTests : Game
         Save(1, "Shelly", "English");
         string[] start = { "click Continue", "click Musicfy", "click addicted" };
         Assert.Contains("Title \"Sugar Rush / <size=60%>The Loops\"", Screen(start));
-        Assert.Contains("Title \"Lost Signal", Screen(start[0], start[1], start[2], "click Next"));
-        Assert.Contains("Title \"Sugar Rush", Screen(start[0], start[1], start[2], "click Next", "click Next"));
-        string back = Screen(start[0], start[1], start[2], "click Previous");
+        Assert.Contains("Title \"Lost Signal", Screen(With(start, "click Next")));
+        Assert.Contains("Title \"Sugar Rush", Screen(With(start, "click Next", "click Next")));
+        string back = Screen(With(start, "click Previous"));
         Assert.Contains("Title \"Lost Signal", back);
         Assert.Contains("PauseIcon [sprite Pause]", back);
 
-        string paused = Screen(start[0], start[1], start[2], "click Pause");
+        string paused = Screen(With(start, "click Pause"));
         Assert.Contains("PlayIcon [sprite Play]", paused);
-        Assert.Contains("PauseIcon [sprite Pause]", Screen(start[0], start[1], start[2], "click Pause", "click Pause"));
-        Assert.Contains("Seek [slider 2.5 of 0..4]", Screen(start[0], start[1], start[2], "slide Seek 2.5"));
+        Assert.Contains("PauseIcon [sprite Pause]", Screen(With(start, "click Pause", "click Pause")));
+        Assert.Contains("Seek [slider 2.5 of 0..4]", Screen(With(start, "slide Seek 2.5")));
     }
 
     [Fact]
