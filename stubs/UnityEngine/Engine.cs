@@ -151,9 +151,7 @@ namespace UnityEngine
 
         public static void Destroy(GameObject target)
         {
-            Transform parent = target.transform.parent;
-            if (parent != null) parent.children.Remove(target.transform);
-            else Engine.Roots.Remove(target);
+            target.transform.Detach();
             target.destroyed = true;
             Engine.StopInactive();
         }
@@ -219,11 +217,17 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent)
         {
-            if (parent != null) parent.children.Remove(this);
-            else Engine.Roots.Remove(gameObject);
+            Detach();
             parent = newParent;
             if (newParent != null) newParent.children.Add(this);
             else Engine.Roots.Add(gameObject);
+        }
+
+        /// <summary>Leaves its parent's children, or the scene's roots.</summary>
+        internal void Detach()
+        {
+            if (parent != null) parent.children.Remove(this);
+            else Engine.Roots.Remove(gameObject);
         }
 
         /// <summary>A snapshot of the children, so destroying them inside the loop is safe.</summary>
