@@ -102,7 +102,8 @@ public static class Program
     {
         if (!gameObject.activeSelf) return;
         var shows = new List<string>();
-        if (!string.IsNullOrEmpty(TextOf(gameObject))) shows.Add("\"" + TextOf(gameObject).Replace("\n", " / ") + "\"");
+        string text = TextOf(gameObject);
+        if (!string.IsNullOrEmpty(text)) shows.Add("\"" + text.Replace("\n", " / ") + "\"");
         if (gameObject.GetComponent<Image>()?.sprite is Sprite sprite) shows.Add("[sprite " + sprite.name + "]");
         if (gameObject.GetComponent<RawImage>()?.texture is Texture texture)
         {
