@@ -95,6 +95,13 @@ public class Chatting : MonoBehaviour
             chats = JsonUtility.FromJson<ChatsList>(textJSON.text);
             for (int j = 0; j < chats.Chat.Length; j++)
             {
+                // Each entry's AnswerOpt is the answer that led to its Text, so it comes first.
+                if (chats.Chat[j].AnswerOpt != "//start//")
+                {
+                    GameObject youTemp = Instantiate(You, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
+                    youTemp.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].AnswerOpt;
+                }
+
                 if (string.IsNullOrEmpty(chats.Chat[j].Media))
                 {
                     GameObject senderTemp = Instantiate(Sender, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
@@ -105,9 +112,6 @@ public class Chatting : MonoBehaviour
                     GameObject senderTemp = Instantiate(Sender_Image, ChatParent2).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
                     senderTemp.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[j].Media);
                 }
-                
-                GameObject youTemp = Instantiate(You, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
-                youTemp.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].AnswerOpt;
             }
         }
     }
@@ -143,9 +147,18 @@ public class Chatting : MonoBehaviour
                     userMessage = chats.Chat[id].AnswerOpt;
                     fromWho = 1;
                 }
-                GameObject tempObj = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
-                tempObj.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].Text;
-                userMessage = chats.Chat[id].Text;
+                if (string.IsNullOrEmpty(chats.Chat[id].Media))
+                {
+                    GameObject tempObj = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
+                    tempObj.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].Text;
+                    userMessage = chats.Chat[id].Text;
+                }
+                else
+                {
+                    GameObject tempObj = Instantiate(Sender_Image, ChatParent).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
+                    tempObj.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[id].Media);
+                    userMessage = "Image Attachment+";
+                }
                 fromWho = 0;
                 iCount = id;
 

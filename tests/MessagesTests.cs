@@ -41,6 +41,11 @@ public class MessagesTests : Game
         Assert.Contains("Sender \"Thank you! Look me up on Qwiqqer too.\"", replay);
         Assert.Contains("You \"Yes, it was great!\"", replay);
         Assert.Contains("Answer \"I will.\"", replay);
+
+        UnityEngine.PlayerPrefs.DeleteAll();
+        Save(1, "Shelly", "English");
+        Play(With(ChatWithShelly("Not yet, sorry."), "click Back"));
+        Assert.Contains("Sender [sprite Shelly1]", Screen("click Continue", "click Messages", "click Shelly"));
     }
 
     [Fact]
@@ -49,8 +54,8 @@ public class MessagesTests : Game
         Save(3, "Maya", "English");
         string history = Screen("click Continue", "click Messages", "click Mom");
         Assert.Contains("Date \"13/02/2022\"", history);
-        Assert.Contains("Sender \"It will rain, take a jacket.\"", history);
-        Assert.Contains("You \"I will.\"", history);
+        Assert.Contains("Sender \"It will rain, take a jacket.\"\n              You \"I will.\"\n              Sender \"Good. Stay dry!\"", history);
+        Assert.DoesNotContain("//start//", history);
         Assert.DoesNotContain("16/02/2022", history);
         Assert.DoesNotContain("Answer", history);
     }
