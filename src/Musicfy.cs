@@ -43,6 +43,7 @@ public class Musicfy : MonoBehaviour
     public Image Logo;
     public GameObject Player2;
     public Notes objectives;
+    private IEnumerator normalAnim;
     private void Update()
     {
         if(isPlaying)
@@ -51,9 +52,9 @@ public class Musicfy : MonoBehaviour
             durationSlider2.value = audio.time;
         }
 
-        // The clip has to reach exactly its full length to auto-advance. Note that CurrentPlaylist
-        // holds "Couch-Cast" while ChoosePlaylist expects "CouchCast".
-        if(isPlaying == true && audio.time == audio.clip.length)
+        // A clip that has played to its end stops by itself, which auto-advances. Note that
+        // CurrentPlaylist holds "Couch-Cast" while ChoosePlaylist expects "CouchCast".
+        if(isPlaying == true && !audio.isPlaying)
         {
             ControlMusic("Next");
         }
@@ -161,7 +162,9 @@ public class Musicfy : MonoBehaviour
         // half a second after the track change.
         if(this.gameObject.active == true)
         {
-            StartCoroutine(NormalAnim());
+            if(normalAnim != null) StopCoroutine(normalAnim);
+            normalAnim = NormalAnim();
+            StartCoroutine(normalAnim);
         }
     }
 
@@ -242,6 +245,12 @@ public class Musicfy : MonoBehaviour
                         songLibrary.text = "Couch-Cast";
                         audio.Play();
                         CurrentPlaylist = "Couch-Cast";
+
+                        if(PlayerPrefs.GetInt("CurrentDay", 1) == 2 && hasListened == false && PlayingSong == 1 && PlayerPrefs.GetString("SelectedGirl") == "Maya")
+                        {
+                            objectives.UpdateObjective("Couch-Cast");
+                            hasListened = true;
+                        }
                     }
                 }
                 else
@@ -265,6 +274,12 @@ public class Musicfy : MonoBehaviour
                         songLibrary.text = "Couch-Cast";
                         audio.Play();
                         CurrentPlaylist = "Couch-Cast";
+
+                        if(PlayerPrefs.GetInt("CurrentDay", 1) == 2 && hasListened == false && PlayingSong == 6 && PlayerPrefs.GetString("SelectedGirl") == "Maya")
+                        {
+                            objectives.UpdateObjective("Couch-Cast");
+                            hasListened = true;
+                        }
                     }
                 }
             }
@@ -303,7 +318,9 @@ public class Musicfy : MonoBehaviour
 
             if(this.gameObject.active == true)
             {
-                StartCoroutine(NormalAnim());
+                if(normalAnim != null) StopCoroutine(normalAnim);
+                normalAnim = NormalAnim();
+                StartCoroutine(normalAnim);
             }
         }
         else if(method == "Previous")
@@ -354,8 +371,8 @@ public class Musicfy : MonoBehaviour
                         audio.Play();
                         CurrentPlaylist = "Couch-Cast";
 
-                        // This objective is met only by reaching episode index 1 while going
-                        // backwards, on day 2, as Maya, and only once.
+                        // This objective is met by reaching episode index 1, going either way, on
+                        // day 2, as Maya, and only once.
                         if(PlayerPrefs.GetInt("CurrentDay", 1) == 2 && hasListened == false && PlayingSong == 1 && PlayerPrefs.GetString("SelectedGirl") == "Maya")
                         {
                             objectives.UpdateObjective("Couch-Cast");
@@ -405,7 +422,7 @@ public class Musicfy : MonoBehaviour
                 {
                     PlayingSong = PlayingSong-1;
                 }
-                    Player.Play("NextSong");
+                    Player.Play("PreviousSong");
                     audio.clip = ZR[PlayingSong];
                     Thumbnail.sprite = ZR_img[0];
                     SongName.text = ZR_Title[PlayingSong] + "\n<size=60%>Ghalend";
@@ -426,10 +443,11 @@ public class Musicfy : MonoBehaviour
 
             if(this.gameObject.active == true)
             {
-                // StopCoroutine with a fresh enumerator does not stop the one already running, so
-                // both timers run to completion.
-                StopCoroutine(NormalAnim());
-                StartCoroutine(NormalAnim());
+                // Stops the running timer, so it cannot return the animator to "Normal" during
+                // this track change.
+                if(normalAnim != null) StopCoroutine(normalAnim);
+                normalAnim = NormalAnim();
+                StartCoroutine(normalAnim);
             }
         }
     }

@@ -52,9 +52,11 @@ public class MusicfyTests : Game
 
         Save(2, "Maya", "English");
         Assert.Contains("Note \"Chat with your date / \"", Screen("click Continue", "click Musicfy", "click CouchCast", "click Previous", "click Notes"));
+        Assert.Contains("Note \"Chat with your date / \"", Screen("click Continue", "click Musicfy", "click CouchCast", "click Next", "click Notes"));
         Save(2, "Maya", "Indonesia");
         string indonesian = Screen("click Continue", "click Musicfy", "click CouchCast", "click Previous", "click Notes");
         Assert.Contains("Note \"Mengobrol dengan kencanmu / \"", indonesian);
         Assert.Contains("ObjectiveText \"Objektif Selesai +\"", indonesian);
+        Assert.Contains("Note \"Mengobrol dengan kencanmu / \"", Screen("click Continue", "click Musicfy", "click CouchCast", "click Next", "click Notes"));
     }
 }
