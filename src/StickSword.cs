@@ -21,9 +21,10 @@ public class StickSword : MonoBehaviour
  public Image Stickman_Up;
  public Image Stickman_Down;
  public Transform Enemy;
+    private IEnumerator idleMode;
     /// <summary>
-    /// Moves index 0 is idle, 1 sets Attack and 2 sets Shield. The state reverts to idle after 0.5
-    /// seconds.
+    /// Moves index 0 is idle, 1 sets Attack and 2 sets Shield. The state reverts to idle 0.5
+    /// seconds after the last move.
     /// </summary>
     public void UpdateCharacterMoves(int _moves)
     {
@@ -40,7 +41,9 @@ public class StickSword : MonoBehaviour
             Condition = "Shield";
         }
 
-        StartCoroutine(Idle_Mode());
+        if (idleMode != null) StopCoroutine(idleMode);
+        idleMode = Idle_Mode();
+        StartCoroutine(idleMode);
     }
 
     IEnumerator Idle_Mode()

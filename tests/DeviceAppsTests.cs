@@ -57,6 +57,7 @@ public class DeviceAppsTests : Game
         Assert.Contains("StickmanDown [sprite Idle]", Screen(With(open, "click Down", "click Down")));
         Assert.Contains("Stickman [sprite Attack]", Screen(With(open, "click Attack", "wait 0.4")));
         Assert.Contains("Stickman [sprite Idle]", Screen(With(open, "click Shield", "wait 0.5")));
+        Assert.Contains("Stickman [sprite Shield]", Screen(With(open, "click Attack", "wait 0.3", "click Shield", "wait 0.3")));
         Assert.Equal(1, Screen(open).Split("(Clone)").Length - 1);
         Assert.Equal(2, Screen(With(open, "wait 5")).Split("(Clone)").Length - 1);
     }
