@@ -59,12 +59,13 @@ public class Camera : MonoBehaviour
     }
 
     /// <summary>
-    /// True selects a front camera, false a back one. If no device matches, the previous
-    /// WebCamTexture is played again.
+    /// True selects a front camera, false a back one. The previous WebCamTexture is stopped; if no
+    /// device matches, it is played again.
     /// </summary>
     public void FlipCamera(bool index)
     {
         WebCamDevice[] devices = WebCamTexture.devices;
+        if (camera != null) camera.Stop();
 
         if (index)
         {
@@ -87,6 +88,7 @@ public class Camera : MonoBehaviour
             }
         }
 
+        if (camera == null) return;
         camera.Play();
         background.texture = camera;
     }
