@@ -172,6 +172,13 @@ public class Chatting : MonoBehaviour
 
             for (int i = 0; i < chats.Chat[iCount].Options.Length; i++)
             {
+                // A chat replayed up to its end marker completes the objective again, as the live
+                // chat did, instead of offering the marker as an answer.
+                if (chats.Chat[iCount].Options[0] == "//endchat//" || chats.Chat[iCount].Options[0] == "//finishgame//")
+                {
+                    Objectives.UpdateObjective(chats.Chat[iCount].Options[0]);
+                    break;
+                }
 
                 GameObject tempObj2 = Instantiate(Option, OptionParent);
                 tempObj2.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = chats.Chat[iCount].Options[i];
@@ -287,11 +294,11 @@ public class Chatting : MonoBehaviour
 
     /// <summary>
     /// Refills ChatData from saved lines so a later save writes the whole list again, not only new
-    /// lines.
+    /// lines. Only an emptied list is refilled, so reopening the chat before a save adds no copies.
     /// </summary>
     public void LoadChat()
     {
-        if (PlayerPrefs.HasKey(Name + "_Count"))
+        if (ChatData.Count == 0 && PlayerPrefs.HasKey(Name + "_Count"))
         {
             for (int i = 0; i < PlayerPrefs.GetInt(Name + "_Count"); i++)
             {

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class MessagesTests : Game
@@ -41,6 +42,8 @@ public class MessagesTests : Game
         Assert.Contains("Sender \"Thank you! Look me up on Qwiqqer too.\"", replay);
         Assert.Contains("You \"Yes, it was great!\"", replay);
         Assert.Contains("Answer \"I will.\"", replay);
+        Play("click Continue", "click Messages", "click Shelly", "click Home", "click Messages", "click Shelly", "click Back");
+        Assert.Single(Regex.Matches(Screen("click Continue", "click Messages", "click Shelly"), "Hey, it's Shelly"));
 
         UnityEngine.PlayerPrefs.DeleteAll();
         Save(1, "Shelly", "English");
@@ -84,6 +87,10 @@ public class MessagesTests : Game
         Assert.Contains("Next Day [button]", done);
         Assert.DoesNotContain("Note \"", done);
         Assert.Contains("Date \"Day 2 / <size=70%>14th February 2022\"", Screen(With(chat, "click Notes", "click Next Day", "wait 2")));
+        UnityEngine.PlayerPrefs.DeleteAll();
+        Save(1, "Shelly", "English");
+        Play(With(chat, "click Back"));
+        Assert.Contains("Next Day [button]", Screen("click Continue", "click Messages", "click Shelly", "click Notes"));
     }
 
     [Fact]
