@@ -88,29 +88,29 @@ public class Chatting : MonoBehaviour
         // needs at least CurrentDay entries.
         for (int i = 0; i < currentDay; i++)
         {
-            int increment = i + 1;
-            GameObject tempObj = Instantiate(Date, ChatParent2).transform.GetChild(0).gameObject;
-            tempObj.GetComponent<TextMeshProUGUI>().text = Dates[i];
-            textJSON = Resources.Load<TextAsset>(path + increment);
+            int day = i + 1;
+            GameObject dateText = Instantiate(Date, ChatParent2).transform.GetChild(0).gameObject;
+            dateText.GetComponent<TextMeshProUGUI>().text = Dates[i];
+            textJSON = Resources.Load<TextAsset>(path + day);
             chats = JsonUtility.FromJson<ChatsList>(textJSON.text);
             for (int j = 0; j < chats.Chat.Length; j++)
             {
                 // Each entry's AnswerOpt is the answer that led to its Text, so it comes first.
                 if (chats.Chat[j].AnswerOpt != "//start//")
                 {
-                    GameObject youTemp = Instantiate(You, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
-                    youTemp.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].AnswerOpt;
+                    GameObject answerText = Instantiate(You, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
+                    answerText.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].AnswerOpt;
                 }
 
                 if (string.IsNullOrEmpty(chats.Chat[j].Media))
                 {
-                    GameObject senderTemp = Instantiate(Sender, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
-                    senderTemp.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].Text;
+                    GameObject replyText = Instantiate(Sender, ChatParent2).transform.GetChild(0).GetChild(0).gameObject;
+                    replyText.GetComponent<TextMeshProUGUI>().text = chats.Chat[j].Text;
                 }
                 else
                 {
-                    GameObject senderTemp = Instantiate(Sender_Image, ChatParent2).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
-                    senderTemp.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[j].Media);
+                    GameObject replyImage = Instantiate(Sender_Image, ChatParent2).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
+                    replyImage.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[j].Media);
                 }
             }
         }
@@ -142,21 +142,21 @@ public class Chatting : MonoBehaviour
                 // bubble is drawn for it.
                 if (i < PlayerPrefs.GetInt(Name + "_Count") && chats.Chat[id].AnswerOpt != "//start//")
                 {
-                    GameObject tempObjs3 = Instantiate(You, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
-                    tempObjs3.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].AnswerOpt;
+                    GameObject answerText = Instantiate(You, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
+                    answerText.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].AnswerOpt;
                     userMessage = chats.Chat[id].AnswerOpt;
                     fromWho = 1;
                 }
                 if (string.IsNullOrEmpty(chats.Chat[id].Media))
                 {
-                    GameObject tempObj = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
-                    tempObj.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].Text;
+                    GameObject replyText = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
+                    replyText.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].Text;
                     userMessage = chats.Chat[id].Text;
                 }
                 else
                 {
-                    GameObject tempObj = Instantiate(Sender_Image, ChatParent).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
-                    tempObj.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[id].Media);
+                    GameObject replyImage = Instantiate(Sender_Image, ChatParent).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
+                    replyImage.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[id].Media);
                     userMessage = "Image Attachment+";
                 }
                 fromWho = 0;
@@ -180,10 +180,10 @@ public class Chatting : MonoBehaviour
                     break;
                 }
 
-                GameObject tempObj2 = Instantiate(Option, OptionParent);
-                tempObj2.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = chats.Chat[iCount].Options[i];
-                string temp = chats.Chat[iCount].Options[i];
-                tempObj2.transform.GetComponent<Button>().onClick.AddListener(() => LoadMessage(temp));
+                GameObject option = Instantiate(Option, OptionParent);
+                option.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = chats.Chat[iCount].Options[i];
+                string answer = chats.Chat[iCount].Options[i];
+                option.transform.GetComponent<Button>().onClick.AddListener(() => LoadMessage(answer));
             }
 
             return;
@@ -212,8 +212,8 @@ public class Chatting : MonoBehaviour
 
                 if (message != "//start//")
                 {
-                    GameObject tempObj4 = Instantiate(You, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
-                    tempObj4.GetComponent<TextMeshProUGUI>().text = message;
+                    GameObject answerText = Instantiate(You, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
+                    answerText.GetComponent<TextMeshProUGUI>().text = message;
                     userMessage = message;
                     fromWho = 1;
                 }
@@ -240,14 +240,14 @@ public class Chatting : MonoBehaviour
 
         if (string.IsNullOrEmpty(chats.Chat[i].Media))
         {
-            GameObject tempObj6 = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
-            tempObj6.GetComponent<TextMeshProUGUI>().text = chats.Chat[i].Text;
+            GameObject replyText = Instantiate(Sender, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
+            replyText.GetComponent<TextMeshProUGUI>().text = chats.Chat[i].Text;
             userMessage = chats.Chat[i].Text;
         }
         else
         {
-            GameObject tempObj6 = Instantiate(Sender_Image, ChatParent).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
-            tempObj6.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[i].Media);
+            GameObject replyImage = Instantiate(Sender_Image, ChatParent).transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
+            replyImage.GetComponent<Image>().sprite = Resources.Load<Sprite>(chats.Chat[i].Media);
             userMessage = "Image Attachment+";
         }
 
@@ -271,10 +271,10 @@ public class Chatting : MonoBehaviour
                 break;
             }
 
-            GameObject tempObj2 = Instantiate(Option, OptionParent);
-            tempObj2.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = chats.Chat[i].Options[j];
-            string temp = chats.Chat[i].Options[j];
-            tempObj2.transform.GetComponent<Button>().onClick.AddListener(() => LoadMessage(temp));
+            GameObject option = Instantiate(Option, OptionParent);
+            option.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = chats.Chat[i].Options[j];
+            string answer = chats.Chat[i].Options[j];
+            option.transform.GetComponent<Button>().onClick.AddListener(() => LoadMessage(answer));
         }
     }
 
