@@ -101,7 +101,7 @@ public class Camera : MonoBehaviour
             return;
         }
         // Keeps the fitter at the feed's shape, e.g. 1280x720 gives an aspect ratio of about 1.78.
-        float ratio = (float)camera.width / (float)camera.height;
+        float ratio = (float)camera.width / camera.height;
         fit.aspectRatio = ratio;
 
         float scaleY = camera.videoVerticallyMirrored ? -1f : 1f;

@@ -140,7 +140,7 @@ public class Chatting : MonoBehaviour
                 int id = PlayerPrefs.GetInt(Name+"_"+i);
                 // The "//start//" entry opens the chat and has no player answer, so no player
                 // bubble is drawn for it.
-                if (i < PlayerPrefs.GetInt(Name + "_Count") && chats.Chat[id].AnswerOpt != "//start//")
+                if (chats.Chat[id].AnswerOpt != "//start//")
                 {
                     GameObject answerText = Instantiate(You, ChatParent).transform.GetChild(0).GetChild(0).gameObject;
                     answerText.GetComponent<TextMeshProUGUI>().text = chats.Chat[id].AnswerOpt;

@@ -44,10 +44,8 @@ public class Contact : MonoBehaviour
     public void GetAllContact()
     {
         contactsLists = JsonUtility.FromJson<ContactsLists>(textJSON.text);
-        int x = contactsLists.Contacts.Length;
-
         string girlName = PlayerPrefs.GetString("SelectedGirl");
-        for (int i = 0; i < x; i++)
+        for (int i = 0; i < contactsLists.Contacts.Length; i++)
         {
             // SelectedGirl is compared to the string "true". Any other value, including empty,
             // means the contact always shows.
@@ -55,8 +53,8 @@ public class Contact : MonoBehaviour
             {
                 SC = Instantiate(ScrollingContact, GridContent.transform);
                 // Copies i so each button's listener keeps its own index.
-                int x2 = i;
-                SC.transform.GetComponent<Button>().onClick.AddListener(() => UpdateContact(x2));
+                int index = i;
+                SC.transform.GetComponent<Button>().onClick.AddListener(() => UpdateContact(index));
                 SC.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>(contactsLists.Contacts[i].Avatar);
                 if (PlayerPrefs.GetString("Language") == "English")
                 {

@@ -41,7 +41,7 @@ public class LoadChat : MonoBehaviour
     {
         currentDay = PlayerPrefs.GetInt("CurrentDay", 1);
         // Loads Resources/Messages/Messages.
-        string path = "Messages/" + ("Messages");
+        string path = "Messages/Messages";
         textJSON = Resources.Load<TextAsset>(path);
         messages = JsonUtility.FromJson<ChatsList>(textJSON.text);
 
@@ -55,7 +55,7 @@ public class LoadChat : MonoBehaviour
                 userMsg.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load<Sprite>(messages.Message[i].Avatar);
                 // Copies i so each button's listener keeps its own index, not the loop variable's
                 // final value.
-                int x = i;
+                int index = i;
                 string path2;
                 // Any language value other than "English" falls back to the Indonesian name and
                 // chat folder.
@@ -72,7 +72,7 @@ public class LoadChat : MonoBehaviour
                     userMsg.transform.GetChild(1).GetComponent<Text>().text = messages.Message[i].User_ID;
                     path2 = "Chat/" + messages.Message[i].User + "/Indonesia/Day_";
                 }
-                userMsg.transform.GetComponent<Button>().onClick.AddListener(() => GetInfo(x));
+                userMsg.transform.GetComponent<Button>().onClick.AddListener(() => GetInfo(index));
                 // Listeners run in the order added: GetInfo sets Chatting.Name, which LoadChat and
                 // LoadJSON use as their PlayerPrefs key prefix.
                 userMsg.transform.GetComponent<Button>().onClick.AddListener(() => GetChatting.LoadChat());

@@ -81,7 +81,6 @@ public class Notes : MonoBehaviour
     /// </summary>
     public void UpdateObjective(string message)
     {
-        string SelectedGirl = PlayerPrefs.GetString("SelectedGirl");
         ObjectivesString = "";
         for(int i = 0; i < objectivesList.Objectives.Length; i++)
         {
@@ -138,10 +137,8 @@ public class Notes : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
 
-        string lang;
-        string name;
-        lang = PlayerPrefs.GetString("Language");
-        name = PlayerPrefs.GetString("SelectedGirl");
+        string lang = PlayerPrefs.GetString("Language");
+        string name = PlayerPrefs.GetString("SelectedGirl");
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetString("Language", lang);
         PlayerPrefs.SetString("SelectedGirl", name);

@@ -50,7 +50,7 @@ public class Qwiqqer : MonoBehaviour
 
         // This loop runs exactly once, with i = day-1, so only the current day's file is shown.
         // Day 1 uses days[0].
-        for(int i = day-1; i > -1 && i < (day); i--)
+        for(int i = day-1; i > -1 && i < day; i--)
         {
             qwiqqerList = JsonUtility.FromJson<QwiqqerList>(days[i].text);
             for(int j = 0; j < qwiqqerList.Qwiqqs.Length; j++)
