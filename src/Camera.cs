@@ -62,12 +62,12 @@ public class Camera : MonoBehaviour
     /// True selects a front camera, false a back one. The previous WebCamTexture is stopped; if no
     /// device matches, it is played again.
     /// </summary>
-    public void FlipCamera(bool index)
+    public void FlipCamera(bool front)
     {
         WebCamDevice[] devices = WebCamTexture.devices;
         if (camera != null) camera.Stop();
 
-        if (index)
+        if (front)
         {
             for (int i = 0; i < devices.Length; i++)
             {

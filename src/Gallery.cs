@@ -8,11 +8,11 @@ public class Gallery : MonoBehaviour
     public TextMeshProUGUI text;
 
     /// <summary>
-    /// Loads Resources/Gallery/&lt;index&gt; and shows the name with ".png" added.
+    /// Loads Resources/Gallery/&lt;imageName&gt; and shows the name with ".png" added.
     /// </summary>
-    public void UpdateImage(string index)
+    public void UpdateImage(string imageName)
     {
-        bigImage.sprite = Resources.Load<Sprite>("Gallery/" + index);
-        text.text = index + ".png";
+        bigImage.sprite = Resources.Load<Sprite>("Gallery/" + imageName);
+        text.text = imageName + ".png";
     }
 }

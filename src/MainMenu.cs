@@ -208,9 +208,9 @@ public class MainMenu : MonoBehaviour
     /// Toggle on means Indonesian. The value is saved immediately, so screens read after this show
     /// the new language.
     /// </summary>
-    public void UpdateLanguage(bool index)
+    public void UpdateLanguage(bool indonesian)
     {
-        if (index)
+        if (indonesian)
         {
             PlayerPrefs.SetString("Language", "Indonesia");
             SelectedLanguage = "Indonesia";

@@ -26,17 +26,17 @@ public class StickSword : MonoBehaviour
     /// Moves index 0 is idle, 1 sets Attack and 2 sets Shield. The state reverts to idle 0.5
     /// seconds after the last move.
     /// </summary>
-    public void UpdateCharacterMoves(int _moves)
+    public void UpdateCharacterMoves(int move)
     {
-        Stickman.sprite = Moves[_moves];
-        Stickman_Up.sprite = Moves[_moves];
-        Stickman_Down.sprite = Moves[_moves];
+        Stickman.sprite = Moves[move];
+        Stickman_Up.sprite = Moves[move];
+        Stickman_Down.sprite = Moves[move];
 
-        if(_moves == 1)
+        if(move == 1)
         {
             Condition = "Attack";
         }
-        else if(_moves == 2)
+        else if(move == 2)
         {
             Condition = "Shield";
         }
@@ -106,8 +106,8 @@ public class StickSword : MonoBehaviour
     /// </summary>
     IEnumerator SpawnEnemies()
     {
-        int Enem_Chooser = Random.Range(0, 3);
-        Instantiate(Enemies[Enem_Chooser], Enemy);
+        int enemyIndex = Random.Range(0, 3);
+        Instantiate(Enemies[enemyIndex], Enemy);
         yield return new WaitForSeconds(5f);
         StartCoroutine(SpawnEnemies());
     }
